@@ -1,0 +1,37 @@
+using System;
+using UnityEngine;
+
+[Serializable]
+public class Ship : MonoBehaviour
+{
+	public float Speed;
+
+	public float EndX;
+
+	public float StartX;
+
+	public virtual void Start()
+	{
+	}
+
+	public virtual void Update()
+	{
+		float x = transform.position.x + Speed;
+		Vector3 position = transform.position;
+		position.x = x;
+		transform.position = position;
+		// Speed is added every frame. With a negative Speed the ship moves left, and once it
+		// passes StartX it jumps to EndX + 5 and repeats.
+		if (transform.position.x < StartX)
+		{
+			float x2 = EndX + 5;
+			Vector3 position2 = transform.position;
+			position2.x = x2;
+			transform.position = position2;
+		}
+	}
+
+	public virtual void Main()
+	{
+	}
+}
