@@ -38,7 +38,7 @@ public class Object
 	public static void Destroy(Object o)
 	{
 		o.Owner.destroyed = true;
-		Engine.objects.Remove(o.Owner);
+		Engine.Forget(o.Owner);
 	}
 }
 
@@ -352,6 +352,14 @@ public static class Engine
 					Send(b.gameObject, "OnTriggerEnter", a);
 				}
 			}
+	}
+
+	// A destroyed object leaves the scene and the loop's records.
+	internal static void Forget(GameObject o)
+	{
+		objects.Remove(o);
+		awake.RemoveWhere(b => b.gameObject == o);
+		touching.RemoveWhere(pair => pair.Item1.gameObject == o || pair.Item2.gameObject == o);
 	}
 
 	static List<MonoBehaviour> Behaviours() => objects.Where(o => o.active).SelectMany(o => o.components.OfType<MonoBehaviour>()).ToList();
