@@ -27,6 +27,9 @@ public class nextlevel : MonoBehaviour
 
     public virtual void OnMouseDown()
     {
+        // A touch is counted in Update; the click a device makes from the same touch is not counted again.
+        if (UnityEngine.Input.touchCount > 0)
+            return;
         world.curlevel++;
         world.newlevel = RuntimeServices.op_Addition("level", world.curlevel);
         UnityEngine.Application.LoadLevel("loading");

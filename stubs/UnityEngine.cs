@@ -194,7 +194,14 @@ public static class Application
 		return i >= 0 ? i : throw new ArgumentException("no scene named " + name);
 	}
 
-	public static void LoadLevel(string name) => Load(Index(name));
+	// Asked for during a frame, the scene loads at the next one, so the frame runs to its end; the host's load is at once.
+	public static void LoadLevel(string name)
+	{
+		if (Engine.running)
+			LoadLevelAsync(Index(name));
+		else
+			Load(Index(name));
+	}
 
 	public static AsyncOperation LoadLevelAsync(string name) => LoadLevelAsync(Index(name));
 
@@ -289,8 +296,11 @@ public static class Engine
 
 	static int frame;
 
+	internal static bool running;
+
 	public static void Frame()
 	{
+		running = true;
 		var load = pending;
 		pending = null;
 		load?.Invoke();
@@ -320,6 +330,7 @@ public static class Engine
 				Step(r.owner, r.routine);
 			}
 		Input.EndFrame();
+		running = false;
 	}
 
 	static void Physics()

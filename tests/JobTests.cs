@@ -209,11 +209,13 @@ public class JobTests
 		Assert.NotNull(GameObject.Find("finisheffect(Clone)"));
 	}
 
-	[Theory, InlineData(true), InlineData(false)]
-	public void J13_NextLevel(bool touch)
+	// A device that also sends a touch as a mouse click still moves one level on.
+	[Theory, InlineData(true, false), InlineData(false, false), InlineData(true, true)]
+	public void J13_NextLevel(bool touch, bool alsoClick)
 	{
 		world.curlevel = 1;
 		Load("level1");
+		Input.SetMouse(alsoClick, 480, 340);
 		Tap(touch, 480, 340);
 		Assert.Equal((2, "level2", 2), (world.curlevel, world.newlevel, Application.loadedLevel));
 	}
