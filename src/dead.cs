@@ -7,7 +7,7 @@ using UnityEngine;
 [RequireComponent(typeof(AudioSource))]
 public class dead : MonoBehaviour
 {
-	private bool u;
+	private bool crashed;
 
 	public GameObject biker;
 
@@ -29,19 +29,18 @@ public class dead : MonoBehaviour
 
 	public virtual void Update()
 	{
-		// Falling below y -20 counts as a crash. The flag u makes crash handling run only once and
+		// Falling below y -20 counts as a crash. The flag crashed makes crash handling run only once and
 		// is shared with the terrain branch below.
-		if (!u && biker.transform.position.y < -20)
+		if (!crashed && biker.transform.position.y < -20)
 		{
-			u = true;
+			crashed = true;
 			AudioSource.PlayClipAtPoint(deadSound, Camera.main.transform.position);
 			Instantiate(CFXM_SmokeExplosionAlt, new Vector3(transform.position.x, transform.position.y, transform.position.z - 1.5f), Quaternion.identity);
 			// The failed menu is shown by moving it to the camera's x position.
-			GameObject gameObject = GameObject.Find("levelfailed");
-			float x = Camera.main.transform.position.x;
-			Vector3 position = gameObject.transform.position;
-			position.x = x;
-			gameObject.transform.position = position;
+			GameObject menu = GameObject.Find("levelfailed");
+			Vector3 position = menu.transform.position;
+			position.x = Camera.main.transform.position.x;
+			menu.transform.position = position;
 			Destroy(biker);
 		}
 	}
@@ -57,7 +56,7 @@ public class dead : MonoBehaviour
 		{
 			Instantiate(CFXM_finish, new Vector3(other.gameObject.transform.position.x + 0.3f, other.gameObject.transform.position.y, transform.position.z - 1.5f), Quaternion.identity);
 			AudioSource.PlayClipAtPoint(finishSound, Camera.main.transform.position);
-			yield return (object) new WaitForSeconds((float) 2);
+			yield return new WaitForSeconds(2);
 			// The next level unlocks and is saved only when the rider finishes the highest
 			// unlocked level. Replaying an earlier level changes nothing.
 			if (world.curlevel == world.levelsgehaald)
@@ -66,11 +65,10 @@ public class dead : MonoBehaviour
 				PlayerPrefs.SetInt("levelsgehaald", world.levelsgehaald);
 				Debug.Log(RuntimeServices.op_Addition("new level !", world.levelsgehaald));
 			}
-			GameObject gameObject = GameObject.Find("levelcomplete");
-			float x = Camera.main.transform.position.x;
-			Vector3 position = gameObject.transform.position;
-			position.x = x;
-			gameObject.transform.position = position;
+			GameObject menu = GameObject.Find("levelcomplete");
+			Vector3 position = menu.transform.position;
+			position.x = Camera.main.transform.position.x;
+			menu.transform.position = position;
 		}
 		else if (other.gameObject.tag == "coin")
 		{
@@ -78,17 +76,16 @@ public class dead : MonoBehaviour
 			AudioSource.PlayClipAtPoint(gemSound, Camera.main.transform.position);
 			Destroy(other.gameObject);
 		}
-		else if (other.gameObject.tag == "terrain" && !u)
+		else if (other.gameObject.tag == "terrain" && !crashed)
 		{
-			u = true;
+			crashed = true;
 			AudioSource.PlayClipAtPoint(deadSound, Camera.main.transform.position);
 			Instantiate(CFXM_SmokeExplosionAlt, new Vector3(transform.position.x, transform.position.y, transform.position.z - 1.5f), Quaternion.identity);
-			yield return (object) new WaitForSeconds(0.5f);
-			GameObject gameObject2 = GameObject.Find("levelfailed");
-			float x2 = Camera.main.transform.position.x;
-			Vector3 position2 = gameObject2.transform.position;
-			position2.x = x2;
-			gameObject2.transform.position = position2;
+			yield return new WaitForSeconds(0.5f);
+			GameObject menu = GameObject.Find("levelfailed");
+			Vector3 position = menu.transform.position;
+			position.x = Camera.main.transform.position.x;
+			menu.transform.position = position;
 			Destroy(biker);
 		}
 	}
