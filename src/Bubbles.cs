@@ -18,14 +18,12 @@ public class Bubbles : MonoBehaviour
 	{
 		// Runs once, on the first frame the object is below y 0. CollidedBefore stops later frames
 		// from spawning more bubbles.
-		if (!CollidedBefore && transform.position.y < (float) 0)
+		if (!CollidedBefore && transform.position.y < 0)
 		{
-			Instantiate(Bubbles1, new Vector3(transform.position.x, transform.position.y, (float) (-2)), Quaternion.identity);
-			Transform bubbles = null;
-			bubbles = (Transform) Instantiate(Bubbles2, this.transform.position, Quaternion.identity);
-			float z = bubbles.position.z - 2;
+			Instantiate(Bubbles1, new Vector3(transform.position.x, transform.position.y, -2), Quaternion.identity);
+			Transform bubbles = (Transform) Instantiate(Bubbles2, this.transform.position, Quaternion.identity);
 			Vector3 position = bubbles.position;
-			position.z = z;
+			position.z -= 2;
 			bubbles.position = position;
 			bubbles.parent = this.transform;
 			CollidedBefore = true;

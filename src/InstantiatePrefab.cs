@@ -11,28 +11,26 @@ public class InstantiatePrefab : MonoBehaviour
 	{
 		if (Input.GetMouseButtonDown(0))
 		{
-			float x = Input.mousePosition.x;
-			float y = Input.mousePosition.y;
 			// Only the ray origin's x and y are used, and the prefab is placed at z 0.
-			Ray ray = Camera.main.ScreenPointToRay(new Vector3(x, y, (float) 0));
-			Transform transform = (Transform) Instantiate(prefab, new Vector3(ray.origin.x, ray.origin.y, (float) 0), Quaternion.identity);
+			Ray ray = Camera.main.ScreenPointToRay(new Vector3(Input.mousePosition.x, Input.mousePosition.y, 0));
+			Transform copy = (Transform) Instantiate(prefab, new Vector3(ray.origin.x, ray.origin.y, 0), Quaternion.identity);
 			// Each spawned copy is destroyed five seconds later by KillObject.
-			StartCoroutine(KillObject(transform));
+			StartCoroutine(KillObject(copy));
 		}
 		for (int i = 0; i < Input.touchCount; i++)
 		{
 			if (Input.GetTouch(i).phase == TouchPhase.Began)
 			{
-				Ray ray2 = Camera.main.ScreenPointToRay(Input.GetTouch(i).position);
-				Transform transform2 = (Transform) Instantiate(prefab, new Vector3(ray2.origin.x, ray2.origin.y, (float) 0), Quaternion.identity);
-				StartCoroutine(KillObject(transform2));
+				Ray ray = Camera.main.ScreenPointToRay(Input.GetTouch(i).position);
+				Transform copy = (Transform) Instantiate(prefab, new Vector3(ray.origin.x, ray.origin.y, 0), Quaternion.identity);
+				StartCoroutine(KillObject(copy));
 			}
 		}
 	}
 
 	public virtual IEnumerator KillObject(Transform mObject)
 	{
-		yield return (object) new WaitForSeconds((float) 5);
+		yield return new WaitForSeconds(5);
 		Destroy(mObject.gameObject);
 	}
 

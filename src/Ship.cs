@@ -16,17 +16,15 @@ public class Ship : MonoBehaviour
 
 	public virtual void Update()
 	{
-		float x = transform.position.x + Speed;
 		Vector3 position = transform.position;
-		position.x = x;
+		position.x += Speed;
 		transform.position = position;
 		// Speed is added every frame. With a negative Speed the ship moves left, and once it
 		// passes StartX it jumps to EndX + 5 and repeats.
 		if (transform.position.x < StartX)
 		{
-			float x2 = EndX + 5;
 			Vector3 position2 = transform.position;
-			position2.x = x2;
+			position2.x = EndX + 5;
 			transform.position = position2;
 		}
 	}

@@ -14,9 +14,8 @@ public class SinkSpeed : MonoBehaviour
 		// MinSinkVelocity is raised to it.
 		if (transform.position.y < WaterLevel && transform.rigidbody.velocity.y < MinSinkVelocity)
 		{
-			float y = MinSinkVelocity;
 			Vector3 velocity = transform.rigidbody.velocity;
-			velocity.y = y;
+			velocity.y = MinSinkVelocity;
 			transform.rigidbody.velocity = velocity;
 		}
 	}

@@ -19,9 +19,8 @@ public class WaveSimulator : MonoBehaviour
 	{
 		// Bobs around the starting height. For example, WaveHeight 0.5 keeps y within OriginalY ±
 		// 0.5.
-		float y = OriginalY + (Mathf.Sin(Time.time * WaveSpeed) * WaveHeight);
 		Vector3 position = transform.position;
-		position.y = y;
+		position.y = OriginalY + (Mathf.Sin(Time.time * WaveSpeed) * WaveHeight);
 		transform.position = position;
 	}
 
