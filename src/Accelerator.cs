@@ -33,7 +33,7 @@ public class Accelerator : MonoBehaviour
 			    OnMouseDown();
 			}
 			if (Input.GetTouch(i).phase == TouchPhase.Ended)
-				if (guiTexture.HitTest (Input.GetTouch(i).position)) OnMouseUp();;
+				if (guiTexture.HitTest (Input.GetTouch(i).position)) OnMouseUp();
 		}
 	}
 	public void OnMouseDown()

@@ -22,9 +22,9 @@ public class brake : MonoBehaviour
 		// switches from braking to reverse torque.
 		if (braked && biker.rigidbody.velocity.magnitude / 2 < 0.2f)
 		{
-			backWheel.motorTorque = (float) (-90);
-			backWheel.brakeTorque = (float) 0;
-			frontWheel.brakeTorque = (float) 0;
+			backWheel.motorTorque = -90;
+			backWheel.brakeTorque = 0;
+			frontWheel.brakeTorque = 0;
 			braked = false;
 		}
 		for (int i = 0; i < Input.touchCount; i++)
@@ -47,22 +47,22 @@ public class brake : MonoBehaviour
 		// Above that speed a press brakes both wheels. At or below it, the press reverses instead.
 		if (biker.rigidbody.velocity.magnitude / 2 > 0.2f)
 		{
-			backWheel.brakeTorque = (float) 300;
-			frontWheel.brakeTorque = (float) 300;
+			backWheel.brakeTorque = 300;
+			frontWheel.brakeTorque = 300;
 			braked = true;
 		}
 		else
 		{
-			backWheel.motorTorque = (float) (-90);
+			backWheel.motorTorque = -90;
 		}
 	}
 
 	public virtual void OnMouseUp()
 	{
 		braked = false;
-		backWheel.motorTorque = (float) 0;
-		backWheel.brakeTorque = (float) 0;
-		frontWheel.brakeTorque = (float) 0;
+		backWheel.motorTorque = 0;
+		backWheel.brakeTorque = 0;
+		frontWheel.brakeTorque = 0;
 	}
 
 	public virtual void Main()
