@@ -40,16 +40,13 @@ public class levelknop : MonoBehaviour
 		{
 			if (Input.GetTouch(i).phase == TouchPhase.Began)
 			{
-				if (Input.GetTouch(i).phase == TouchPhase.Began)
+				// Only unlocked levels load. The scene name passed on is "level" followed by
+				// the number.
+				if (guiTexture.HitTest(Input.GetTouch(i).position) && level <= world.levelsgehaald)
 				{
-					// Only unlocked levels load. The scene name passed on is "level" followed by
-					// the number.
-					if (guiTexture.HitTest(Input.GetTouch(i).position) && level <= world.levelsgehaald)
-					{
-						world.curlevel = level;
-						world.newlevel = RuntimeServices.op_Addition("level", level);
-						Application.LoadLevel("loading");
-					}
+					world.curlevel = level;
+					world.newlevel = RuntimeServices.op_Addition("level", level);
+					Application.LoadLevel("loading");
 				}
 			}
 			i++;

@@ -16,13 +16,12 @@ public class nextlevel : MonoBehaviour
     {
         for (int x = 0; x < UnityEngine.Input.touchCount; x++)
             if (UnityEngine.Input.GetTouch(x).phase == UnityEngine.TouchPhase.Began)
-                if (UnityEngine.Input.GetTouch(x).phase == UnityEngine.TouchPhase.Began)
-                    if (this.guiTexture.HitTest(UnityEngine.Input.GetTouch(x).position))
-                    {
-                        world.curlevel++;
-                        world.newlevel = RuntimeServices.op_Addition("level", world.curlevel);
-                        UnityEngine.Application.LoadLevel("loading");
-                    }
+                if (this.guiTexture.HitTest(UnityEngine.Input.GetTouch(x).position))
+                {
+                    world.curlevel++;
+                    world.newlevel = RuntimeServices.op_Addition("level", world.curlevel);
+                    UnityEngine.Application.LoadLevel("loading");
+                }
     }
 
     public virtual void OnMouseDown()

@@ -15,12 +15,11 @@ public class playgame : MonoBehaviour
     {
         for (int x = 0; x < UnityEngine.Input.touchCount; x++)
             if (UnityEngine.Input.GetTouch(x).phase == UnityEngine.TouchPhase.Began)
-                if (UnityEngine.Input.GetTouch(x).phase == UnityEngine.TouchPhase.Began)
-                    if (this.guiTexture.HitTest(UnityEngine.Input.GetTouch(x).position))
-                    {
-                        world.newlevel = "selectlevel";
-                        UnityEngine.Application.LoadLevel("selectlevel");
-                    }
+                if (this.guiTexture.HitTest(UnityEngine.Input.GetTouch(x).position))
+                {
+                    world.newlevel = "selectlevel";
+                    UnityEngine.Application.LoadLevel("selectlevel");
+                }
     }
 
     public virtual void OnMouseDown()

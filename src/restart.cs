@@ -12,15 +12,14 @@ public class restart : MonoBehaviour
     {
         for (int x = 0; x < UnityEngine.Input.touchCount; x++)
             if (UnityEngine.Input.GetTouch(x).phase == UnityEngine.TouchPhase.Began)
-                if (UnityEngine.Input.GetTouch(x).phase == UnityEngine.TouchPhase.Began)
-                    if (this.guiTexture.HitTest(UnityEngine.Input.GetTouch(x).position))
-                    {
-                        UnityEngine.AsyncOperation restart = UnityEngine.Application.LoadLevelAsync(UnityEngine.Application.loadedLevel);
-                    }
+                if (this.guiTexture.HitTest(UnityEngine.Input.GetTouch(x).position))
+                {
+                    UnityEngine.Application.LoadLevelAsync(UnityEngine.Application.loadedLevel);
+                }
     }
 
     public virtual void OnMouseDown()
     {
-        UnityEngine.AsyncOperation restart = UnityEngine.Application.LoadLevelAsync(UnityEngine.Application.loadedLevel);
+        UnityEngine.Application.LoadLevelAsync(UnityEngine.Application.loadedLevel);
     }
 }
