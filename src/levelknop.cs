@@ -12,7 +12,7 @@ public class levelknop : MonoBehaviour
 	{
 		// The level number comes from the object name with "redline" removed. For example,
 		// "redline3" gives 3.
-		string text = RuntimeServices.op_Addition(string.Empty, gameObject.name);
+		string text = gameObject.name;
 		text = text.Replace("redline", string.Empty);
 		level = UnityBuiltins.parseInt(text);
 		print(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("l", level), " /  "), world.levelsgehaald));
