@@ -5,7 +5,7 @@ using Xunit;
 // The engine's state is static: one test at a time.
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-// One test a job of ../shared/jobs.md, on the example's scenes, then the rules that the jobs rest on.
+// One test a job of the scripts, on the example's scenes, then the rules that the jobs rest on.
 public class JobTests
 {
 	readonly StringWriter output = new();
@@ -53,7 +53,7 @@ public class JobTests
 	static string Sprite(string name) => Get<tk2dSprite>(name).collection[Get<tk2dSprite>(name).spriteId];
 
 	[Theory, InlineData(true), InlineData(false)]
-	public void J1_Play(bool touch)
+	public void Play(bool touch)
 	{
 		Load("menu");
 		Tap(touch, 400, 280);
@@ -62,7 +62,7 @@ public class JobTests
 	}
 
 	[Theory, InlineData(true), InlineData(false)]
-	public void J2_MoreGames(bool touch)
+	public void MoreGames(bool touch)
 	{
 		Load("menu");
 		Tap(touch, 400, 160);
@@ -70,7 +70,7 @@ public class JobTests
 	}
 
 	[Theory, InlineData(true), InlineData(false)]
-	public void J3_LevelButtons(bool touch)
+	public void LevelButtons(bool touch)
 	{
 		Load("selectlevel", 2);
 		world.curlevel = 1;
@@ -83,7 +83,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void J4_LoadingScreen()
+	public void LoadingScreen()
 	{
 		world.newlevel = "level3";
 		Load("loading");
@@ -95,7 +95,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void J5_SettingsAndSavedProgress()
+	public void SettingsAndSavedProgress()
 	{
 		(Application.targetFrameRate, Time.fixedDeltaTime, RenderSettings.fog) = (0, 0.05f, true);
 		Load("menu");
@@ -108,7 +108,7 @@ public class JobTests
 	}
 
 	[Theory, InlineData(true), InlineData(false)]
-	public void J6_Gas(bool touch)
+	public void Gas(bool touch)
 	{
 		Load("level1");
 		WheelCollider back = Get<WheelCollider>("backwheel"), front = Get<WheelCollider>("frontwheel");
@@ -124,7 +124,7 @@ public class JobTests
 
 	// Brakes while moving, reverses once slow; nearly still, a press reverses at once.
 	[Theory, InlineData(true), InlineData(false)]
-	public void J7_Brake(bool touch)
+	public void Brake(bool touch)
 	{
 		Load("level1");
 		WheelCollider back = Get<WheelCollider>("backwheel"), front = Get<WheelCollider>("frontwheel");
@@ -143,7 +143,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void J8_WheelSpin()
+	public void WheelSpin()
 	{
 		Load("level1");
 		Get<Rigidbody>("biker").velocity.x = 3;
@@ -152,7 +152,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void J9_CameraFollow()
+	public void CameraFollow()
 	{
 		Load("level1");
 		At("biker").position = new Vector3(6, 2, 0);
@@ -165,7 +165,7 @@ public class JobTests
 
 	// Falling or touching terrain crashes once; a terrain crash destroys the biker 0.5 s later.
 	[Theory, InlineData(false), InlineData(true)]
-	public void J10_Crash(bool terrain)
+	public void Crash(bool terrain)
 	{
 		Load("level2");
 		var biker = GameObject.Find("biker");
@@ -181,7 +181,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void J11_Coin()
+	public void Coin()
 	{
 		Load("level1");
 		var coin = GameObject.Find("coin");
@@ -194,7 +194,7 @@ public class JobTests
 
 	// Finishing the highest unlocked level unlocks the next; replaying an earlier one changes nothing.
 	[Theory, InlineData(1, 2), InlineData(3, 3)]
-	public void J12_Finish(int reached, int after)
+	public void Finish(int reached, int after)
 	{
 		world.curlevel = 1;
 		Load("level1", reached);
@@ -211,7 +211,7 @@ public class JobTests
 
 	// A device that also sends a touch as a mouse click still moves one level on.
 	[Theory, InlineData(true, false), InlineData(false, false), InlineData(true, true)]
-	public void J13_NextLevel(bool touch, bool alsoClick)
+	public void NextLevel(bool touch, bool alsoClick)
 	{
 		world.curlevel = 1;
 		Load("level1");
@@ -221,7 +221,7 @@ public class JobTests
 	}
 
 	[Theory, InlineData(true), InlineData(false)]
-	public void J14_Restart(bool touch)
+	public void Restart(bool touch)
 	{
 		Load("level2");
 		var biker = GameObject.Find("biker");
@@ -233,7 +233,7 @@ public class JobTests
 
 	// Only the biker switches the power button.
 	[Fact]
-	public void J15_PowerButton()
+	public void PowerButton()
 	{
 		Load("level1");
 		At("coin").position = At("powerbutton").position;
@@ -248,7 +248,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void J16_SoundEffect()
+	public void SoundEffect()
 	{
 		Load("level1");
 		Get<spiecsound>("Main Camera").playsound(new AudioClip { name = "horn" });
@@ -257,7 +257,7 @@ public class JobTests
 
 	// Without a GUIText the counter says so and disables itself.
 	[Fact]
-	public void J17_FrameCounter()
+	public void FrameCounter()
 	{
 		Load("level1");
 		var bare = new GameObject().AddComponent<FramesPerSecond>();
@@ -268,7 +268,7 @@ public class JobTests
 	}
 
 	[Theory, InlineData(true), InlineData(false)]
-	public void J18_TapToSpawn(bool touch)
+	public void TapToSpawn(bool touch)
 	{
 		Load("level1");
 		Tap(touch, 496, 240);
@@ -278,7 +278,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void J19_Spin()
+	public void Spin()
 	{
 		Load("level1");
 		At("spinner").eulerAngles = new Vector3(30, 0, 0);
@@ -287,7 +287,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void J20_Ship()
+	public void Ship()
 	{
 		Load("level1");
 		Engine.Frame();
@@ -299,7 +299,7 @@ public class JobTests
 
 	// The cap holds only below the water level.
 	[Fact]
-	public void J21_SinkSpeed()
+	public void SinkSpeed()
 	{
 		Load("level1");
 		var body = Get<Rigidbody>("biker");
@@ -312,7 +312,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void J22_Waves()
+	public void Waves()
 	{
 		Load("level1");
 		Run(1);
@@ -320,7 +320,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void J23_Bubbles()
+	public void Bubbles()
 	{
 		Load("level1");
 		At("biker").position.y = -1;
